@@ -1,0 +1,14 @@
+namespace Ralbeto
+{
+    static class Program
+    {
+        static void Main(string[] args)
+        {
+            // Run blocks until the game exits; using then disposes its resources.
+            using (var q = new Game1())
+            {
+                q.Run();    
+            }
+        }
+    }
+}
