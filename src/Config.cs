@@ -75,6 +75,9 @@ namespace Ralbeto
         // How much time the player has to collect an item before their collection streak does down.
         public static float combotimer = 4.1f;
 
+        // How long (in seconds) a freeze pickup keeps the other players frozen.
+        public static float freezetimer = 3f;
+
         // How wide the red walls bordering the playing field are.
         public static int borderwidth = 10;
 

@@ -57,7 +57,7 @@ namespace Ralbeto
                 f.IsReadOnly = false;
             }
             XmlTextWriter writer = new XmlTextWriter("highscore.xml", null);
-            File.SetAttributes("settings.xml", FileAttributes.ReadOnly);
+            File.SetAttributes("highscore.xml", FileAttributes.ReadOnly);
             writer.WriteStartDocument();
             writer.WriteStartElement("HighScore");
             for (int i = 0; i < 5; i++)
