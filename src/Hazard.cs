@@ -13,9 +13,6 @@ namespace Ralbeto
         // Seconds left before RoomData drops it.
         public float duration;
 
-        // Whether it is a spinner part or a projectile.
-        private PType type;
-
         // How fast a spinner part turns, in radians per second.
         private float velstatic;
 
@@ -43,14 +40,12 @@ namespace Ralbeto
 
             if (id < 0)
             {
-                type = PType.Rotating;
                 duration = float.MaxValue;
                 // Direction 0 lies below the centre and 180 above it, so the centre is found by stepping back along that line.
                 center = position + Config.DegreeToVector2(direction + 90) * dist;
             }
             else
             {
-                type = PType.Projectile;
                 duration = _duration;
                 // A wave starts off in random directions and turns towards its target, so its projectiles fan out.
                 dir = Config.DegreeToVector2(Config.random.Next(360));
@@ -66,7 +61,8 @@ namespace Ralbeto
         // Turns a spinner part around its centre, or flies a projectile towards its target and counts its time down.
         public override void Update(float deltaTime)
         {
-            if (type == PType.Rotating)
+            // Like RoomData, a negative id tells a spinner part from a projectile.
+            if (id < 0)
             {
                 direction += Config.Degrees(velstatic * deltaTime);
                 position = center - Config.DegreeToVector2(direction + 90) * dist;
