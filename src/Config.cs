@@ -136,7 +136,7 @@ namespace Ralbeto
                 // Elements are read strictly in the order SaveSettings writes them: Settings, then
                 // Playercount, ScoreLimit, FullScreen, Muted. Any other order or a missing element
                 // makes the reader throw.
-                XmlTextReader file = new XmlTextReader("settings.xml");
+                using XmlTextReader file = new XmlTextReader("settings.xml");
                 // Prohibiting DTDs and clearing the resolver keeps the reader from loading
                 // external entities or definitions named inside the file.
                 file.DtdProcessing = DtdProcessing.Prohibit;
@@ -148,7 +148,7 @@ namespace Ralbeto
                 file.ReadStartElement("Settings");
                 
                 file.ReadStartElement("Playercount");
-                // A value that is not an integer throws here, and the reader is then never closed.
+                // A value that is not an integer throws here; the using declaration still closes the reader.
                 playercount = file.ReadContentAsInt();
                 file.ReadEndElement();
 

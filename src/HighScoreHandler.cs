@@ -20,7 +20,7 @@ namespace Ralbeto
             // With no file the arrays keep their current values, all zeros on a fresh instance.
             if (!File.Exists("highscore.xml"))
                 return;
-            XmlTextReader xtr = new XmlTextReader("highscore.xml");
+            using XmlTextReader xtr = new XmlTextReader("highscore.xml");
             xtr.DtdProcessing = DtdProcessing.Prohibit;
             xtr.XmlResolver = null;
             // The first Read positions on the XML declaration, so ReadStartElement can then move
