@@ -182,7 +182,7 @@ namespace Ralbeto
 
             // Passing a null encoding makes the writer use UTF-8. The constructor truncates or
             // creates the file.
-            XmlTextWriter writer = new XmlTextWriter("settings.xml", null);
+            using XmlTextWriter writer = new XmlTextWriter("settings.xml", null);
             // Runs while the writer holds the file open, and resets every attribute it has, not
             // just read-only.
             File.SetAttributes("settings.xml", FileAttributes.Normal);

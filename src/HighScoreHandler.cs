@@ -56,7 +56,7 @@ namespace Ralbeto
                 // until that flag is cleared.
                 f.IsReadOnly = false;
             }
-            XmlTextWriter writer = new XmlTextWriter("highscore.xml", null);
+            using XmlTextWriter writer = new XmlTextWriter("highscore.xml", null);
             File.SetAttributes("highscore.xml", FileAttributes.ReadOnly);
             writer.WriteStartDocument();
             writer.WriteStartElement("HighScore");
