@@ -161,7 +161,7 @@ namespace Ralbeto
         {
             // Read as a relative path, so it is looked up in the current working directory. A
             // missing file throws FileNotFoundException.
-            StreamReader reader = new StreamReader("layouts.txt");
+            using StreamReader reader = new StreamReader("layouts.txt");
             while (!reader.EndOfStream)
             {
                 // At first we're just initializing some lists
