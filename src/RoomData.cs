@@ -120,9 +120,9 @@ namespace Ralbeto
             // The four borders are the top, left, bottom and right strips, each borderwidth thick
             // and set inside playarea. The horizontal ones are shortened by two border widths so
             // the corners are not covered twice.
-            borders.Add(new Tile(null, new Vector2(Config.playarea.X + Config.borderwidth / 2, Config.playcenter.Y), new Rectangle(0, 0, Config.borderwidth, Config.playarea.Height - Config.borderwidth * 2)));
+            borders.Add(new Tile(null, new Vector2(Config.playarea.X + Config.borderwidth / 2, Config.playcenter.Y), new Rectangle(0, 0, Config.borderwidth, Config.playarea.Height)));
             borders.Add(new Tile(null, new Vector2(Config.playcenter.X, (Config.playarea.Y) + (Config.playarea.Height) - Config.borderwidth / 2), new Rectangle(0, 0, Config.playarea.Width - Config.borderwidth * 2, Config.borderwidth)));
-            borders.Add(new Tile(null, new Vector2((Config.playarea.X) + (Config.playarea.Width) - Config.borderwidth / 2, Config.playcenter.Y), new Rectangle(0, 0, Config.borderwidth, Config.playarea.Height - Config.borderwidth * 2)));
+            borders.Add(new Tile(null, new Vector2((Config.playarea.X) + (Config.playarea.Width) - Config.borderwidth / 2, Config.playcenter.Y), new Rectangle(0, 0, Config.borderwidth, Config.playarea.Height)));
             
             // Layouts have to be loaded before AddRoomStuff, which indexes
             // tilelayouts[currentlayout] and throws on an empty list.
