@@ -5,9 +5,9 @@ namespace Ralbeto
         static void Main(string[] args)
         {
             // Run blocks until the game exits; using then disposes its resources.
-            using (var q = new Game1())
+            using (var game = new Game1())
             {
-                q.Run();    
+                game.Run();    
             }
         }
     }
