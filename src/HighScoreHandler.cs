@@ -89,15 +89,15 @@ namespace Ralbeto
 
             // Copies are taken first because the shift below overwrites the entries it still needs
             // to read.
-            int[] n = new int[5];
+            int[] oldscores = new int[5];
             for (int i = 0; i < 5; i++)
-                n[i] = scores[i];
-            int[] og = new int[5];
+                oldscores[i] = scores[i];
+            int[] oldcombos = new int[5];
             for (int i = 0; i < 5; i++)
-                og[i] = combos[i];
-            float[] t = new float[5];
+                oldcombos[i] = combos[i];
+            float[] oldtimes = new float[5];
             for (int i = 0; i < 5; i++)
-                t[i] = times[i];
+                oldtimes[i] = times[i];
 
             int pos = -1;
             for (int i = 0; i < 5; i++)
@@ -124,9 +124,9 @@ namespace Ralbeto
                     }
                     else
                     {
-                        scores[i] = n[i - 1];
-                        combos[i] = og[i - 1];
-                        times[i] = t[i - 1];
+                        scores[i] = oldscores[i - 1];
+                        combos[i] = oldcombos[i - 1];
+                        times[i] = oldtimes[i - 1];
                     }
                 }
             }
