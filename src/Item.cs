@@ -14,7 +14,7 @@ namespace Ralbeto
         private float rotationvelocity;
 
         // Whether the item is currently swinging back, flips once the rotation passes 45 degrees either way.
-        private bool rotationtemp;
+        private bool swingingback;
 
         // The type of item this Item class should embody, I thought an instance would be better than specific classes like Collectible, as we deal with multiple item types
         private Type type;
@@ -29,11 +29,11 @@ namespace Ralbeto
             position = _pos;
             rotation = 0;
             rotationvelocity = 0;
-            rotationtemp = false;
+            swingingback = false;
 
             hitbox = new Rectangle(
-                (int)(position.X - (12)),
-                (int)(position.Y - (12)),
+                (int)(position.X - 12),
+                (int)(position.Y - 12),
                 24,
                 24);
 
@@ -50,11 +50,11 @@ namespace Ralbeto
             // Between -45 and 45 the direction is left unchanged; that band holds the swing steady
             // in the middle.
             if (rotation > 45)
-                rotationtemp = true;
+                swingingback = true;
             else if (rotation < -45)
-                rotationtemp = false;
+                swingingback = false;
 
-            if (!rotationtemp)
+            if (!swingingback)
                 rotationvelocity += deltaTime * 5;
             else
                 rotationvelocity -= deltaTime * 5;
