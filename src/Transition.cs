@@ -9,9 +9,9 @@ namespace Ralbeto
     struct Node
     {
         /// <summary>
-        /// id is the delay in seconds before this tile starts fading, not an index.
+        /// The delay in seconds before this tile starts fading.
         /// </summary>
-        public float id;
+        public float delay;
         public Vector2 position;
         public Vector2 center;
         public Rectangle frame;
@@ -19,9 +19,9 @@ namespace Ralbeto
         public float scale;
         public float alpha;
 
-        public Node(float _id, Vector2 _position, Rectangle _frame, float _rotation, float _alpha)
+        public Node(float _delay, Vector2 _position, Rectangle _frame, float _rotation, float _alpha)
         {
-            id = _id;
+            delay = _delay;
             position = _position;
             frame = _frame;
             rotation = _rotation;
@@ -61,7 +61,7 @@ namespace Ralbeto
 
         /// <summary>
         /// fills the node list with all the the required nodes
-        /// id of the node is used to times
+        /// the delay of each node is used to time its fade
         /// </summary>
         public void Fill()
         {
@@ -76,8 +76,8 @@ namespace Ralbeto
                     // Tiles on the same diagonal share a delay, so the fade sweeps from the
                     // top-left corner; (i+j)/(X+Y) is always below 1, so every delay is less than
                     // duration.
-                    float id = (float)((i + j) / divider);
-                    nodes.Add(new Node(id * duration, new Vector2(i * frame.Width, j * frame.Height), frame, 0, 1));
+                    float fraction = (i + j) / divider;
+                    nodes.Add(new Node(fraction * duration, new Vector2(i * frame.Width, j * frame.Height), frame, 0, 1));
                 }
             }
         }
@@ -107,7 +107,7 @@ namespace Ralbeto
                 case TransitionState.FadeIn:
                     for (int i = 0; i < nodes.Count; i++)
                     {
-                        if (nodes[i].id <= timer)
+                        if (nodes[i].delay <= timer)
                         {
                             Node temp = nodes[i];
                             // The step grows with elapsed time, so the fade speeds up as the
@@ -126,7 +126,7 @@ namespace Ralbeto
                     for (int i = 0; i < nodes.Count; i++)
                     {
                         Node temp = nodes[i]; 
-                        if (nodes[i].id <= timer) temp.alpha -= 0.1f * (timer / duration);
+                        if (nodes[i].delay <= timer) temp.alpha -= 0.1f * (timer / duration);
                         nodes[i] = temp;
                     }
                     timer += deltaTime;
