@@ -13,7 +13,7 @@ namespace Ralbeto
     public struct LayoutInfo
     {
         // Initializes all the location lists
-        public LayoutInfo(int derp)
+        public LayoutInfo(int unused)
         {
             // Structs can't have parameterless constructors in this C# version, so the unused
             // argument exists to force the lists to be allocated. default(LayoutInfo) would leave
