@@ -321,7 +321,7 @@ namespace Ralbeto
 
                         // If player count is 1 we need a backup user to home upon
                         if (targetpos.Count == 1)
-                            targetpos.Add(new Vector2(640, 360));
+                            targetpos.Add(Config.playcenter);
 
                         hazards[i].UpdateTargetPos(targetpos);
                     }
