@@ -440,10 +440,10 @@ namespace Ralbeto
 
             if(!started)
             {
-                // Coordinates assume the fixed 1280x720 screenSize; 640 is the horizontal center.
-                sb.Draw(Assets.pixel, new Rectangle(0, 250, 1280, 200), Color.Black * 0.5f);
-                sb.DrawString(Assets.font_semi, "Game Starts In:", new Vector2(640 - Assets.font_semi.MeasureString("Game Starts In:").X/2, 260), Color.White);
-                sb.DrawString(Assets.font_big, "" + Math.Round(starttimer, 1), new Vector2(640 - Assets.font_big.MeasureString("" + Math.Round(starttimer, 1)).X/2, 300), Color.White);
+                // The heights assume the fixed 720 pixel screenSize; the text is centred across its width.
+                sb.Draw(Assets.pixel, new Rectangle(0, 250, (int)Config.screenSize.X, 200), Color.Black * 0.5f);
+                sb.DrawString(Assets.font_semi, "Game Starts In:", new Vector2(Config.screenSize.X / 2 - Assets.font_semi.MeasureString("Game Starts In:").X/2, 260), Color.White);
+                sb.DrawString(Assets.font_big, "" + Math.Round(starttimer, 1), new Vector2(Config.screenSize.X / 2 - Assets.font_big.MeasureString("" + Math.Round(starttimer, 1)).X/2, 300), Color.White);
             }
         }
         

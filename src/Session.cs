@@ -140,9 +140,9 @@ namespace Ralbeto
             if (winner >= 0)
             {
                 string text = "Player " + (winner + 1) + " wins!";
-                sb.Draw(Assets.pixel, new Rectangle(0, 250, 1280, 200), Color.Black * 0.75f);
-                sb.DrawString(Assets.font_big, text, new Vector2(640 - Assets.font_big.MeasureString(text).X / 2, 280), players[winner].animation.color);
-                sb.DrawString(Assets.font_semi, "Press Enter", new Vector2(640 - Assets.font_semi.MeasureString("Press Enter").X / 2, 380), Color.White);
+                sb.Draw(Assets.pixel, new Rectangle(0, 250, (int)Config.screenSize.X, 200), Color.Black * 0.75f);
+                sb.DrawString(Assets.font_big, text, new Vector2(Config.screenSize.X / 2 - Assets.font_big.MeasureString(text).X / 2, 280), players[winner].animation.color);
+                sb.DrawString(Assets.font_semi, "Press Enter", new Vector2(Config.screenSize.X / 2 - Assets.font_semi.MeasureString("Press Enter").X / 2, 380), Color.White);
             }
 
             if (options != null)
