@@ -24,16 +24,16 @@ namespace Ralbeto
         /// <summary>
         /// Arguments follow the field order, so a swapped pair still compiles silently.
         /// </summary>
-        public NavigationScheme(float li, float lid, SpriteEffects le, float ri, float rid, SpriteEffects re, float ji, float gid)
+        public NavigationScheme(float _leftid, float _leftdirection, SpriteEffects _lefteffect, float _rightid, float _rightdirection, SpriteEffects _righteffect, float _jumpid, float _gravitydirection)
         {
-            leftid = li;
-            leftdirection = lid;
-            lefteffect = le;
-            rightid = ri;
-            rightdirection = rid;
-            righteffect = re;
-            jumpid = ji;
-            gravitydirection = gid;
+            leftid = _leftid;
+            leftdirection = _leftdirection;
+            lefteffect = _lefteffect;
+            rightid = _rightid;
+            rightdirection = _rightdirection;
+            righteffect = _righteffect;
+            jumpid = _jumpid;
+            gravitydirection = _gravitydirection;
         }
     }
 }
