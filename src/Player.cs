@@ -357,15 +357,15 @@ namespace Ralbeto
         private void UpdateHitbox()
         {
             // alright, this is ugly, but actually need to know both widths at the same time
-            int[] features = new int[] { hitbox.Width / 2, feet.Width / 2 };
-            hitbox.X = (int)position.X - features[0];
+            int[] halfwidths = new int[] { hitbox.Width / 2, feet.Width / 2 };
+            hitbox.X = (int)position.X - halfwidths[0];
             // Both axes use half the width, which assumes the hitbox is square.
-            hitbox.Y = (int)position.Y - features[0];
+            hitbox.Y = (int)position.Y - halfwidths[0];
             
             // Example for downward gravity (0,1) and a feet width of 20: half is 10 and a quarter
             // is 5, so feet.X = pos.X - 10 and feet.Y = pos.Y + 5 - 10 + 2.
-            feet.X = (int)position.X + (int)(Config.DegreeToVector2(gravity).X * (features[1]/2)) - features[1];
-            feet.Y = (int)position.Y + (int)(Config.DegreeToVector2(gravity).Y * (features[1] / 2)) - features[1] + 2;
+            feet.X = (int)position.X + (int)(Config.DegreeToVector2(gravity).X * (halfwidths[1]/2)) - halfwidths[1];
+            feet.Y = (int)position.Y + (int)(Config.DegreeToVector2(gravity).Y * (halfwidths[1] / 2)) - halfwidths[1] + 2;
         }
 
         /// <summary>
